@@ -1,0 +1,7 @@
+// Stand-in for the ad plugin's AdRequest: no members, since nothing calls any.
+namespace GoogleMobileAds.Api
+{
+	public class AdRequest
+	{
+	}
+}
