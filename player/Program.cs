@@ -38,7 +38,7 @@ public static class Program {
 		Stopwatch clock = Stopwatch.StartNew();
 		int waitFrames = 0;
 		Vector2? swipeEnd = null;
-		for (long frame = 1; !Engine.QuitCalled; frame++)
+		while (!Engine.QuitCalled)
 		{
 			string line;
 			if (swipeEnd.HasValue)
@@ -53,9 +53,11 @@ public static class Program {
 			else if (lines.IsCompleted)
 				break;
 			Engine.Frame(Step, Draw);
-			int ahead = (int)(frame * Step * 1000 - clock.ElapsedMilliseconds);
-			if (ahead > 0)
-				Thread.Sleep(ahead);
+			// A slow frame is not caught up on, so game time stands still while a script works.
+			int rest = (int)(Step * 1000 - clock.ElapsedMilliseconds);
+			if (rest > 0)
+				Thread.Sleep(rest);
+			clock.Restart();
 		}
 	}
 
