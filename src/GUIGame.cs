@@ -78,6 +78,9 @@ public class GUIGame : MonoBehaviour {
 	
 	void setGameObjectsActive()
 	{
+		//The pause menu's buttons show only while paused
+		this.Music.SetActive(isPauseOn);
+		this.Quit.SetActive(isPauseOn);
 	}
 	
 	void LoadLevel()

@@ -374,9 +374,8 @@ public class Game : MonoBehaviour{
 
 
 		t = new Theme ();
-		// Width 12 against a drawn grid of widthOfRandomMap (10 by default) columns: the goal is
-		// placed in column 11, so BuildLevel only finds it if widthOfRandomMap is at least 12.
-		g = new PathGenerator (12, 6);
+		// The map is as large as the drawn grid, so the goal lands in its last column.
+		g = new PathGenerator (widthOfRandomMap, heightOfRandomMap);
 		BuildRandomMap ();
 		// Tiles are square, so the horizontal scale is also used as the vertical spacing and as
 		// the HUD size.
