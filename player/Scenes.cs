@@ -58,7 +58,7 @@ public static class Scenes {
 	static void Level()
 	{
 		Camera();
-		GameObject music = new GameObject("Music");
+		GameObject music = new GameObject("GUI");
 		music.AddComponent<AudioSource>();
 		GUIGame gui = music.AddComponent<GUIGame>();
 		gui.soundTexture = new Texture("sound");
