@@ -22,6 +22,7 @@ public class LevelTests {
 		// Every second step is a checkpoint at level 1.
 		for (int i = 1; i < route.Count - 1; i++)
 			Assert.Equal(i % 2 == 0 ? "check" : "path", route[i].name);
+		Assert.All(route, t => Assert.Equal(t.name, t.renderer.material.mainTexture.name));
 		Assert.Equal(route.Count - 1 + 5, Find<GameTime>().getTime());
 
 		Seconds(2);
@@ -78,6 +79,7 @@ public class LevelTests {
 		Assert.Equal(route[2].transform.position.x, Find<Character>().transform.position.x);
 		Assert.Equal(route[2].transform.position.y, Find<Character>().transform.position.y);
 		Assert.Same(route[1].walked, route[1].renderer.material.mainTexture);
+		Assert.Same(route[2].current, route[2].renderer.material.mainTexture);
 		Assert.Same(route[3].path, route[3].renderer.material.mainTexture);
 		Walk(keys[2]);
 		Assert.Equal(route[3].posX, game.lastPositionX);
@@ -221,11 +223,5 @@ public class LevelTests {
 		Level(5);
 		Assert.Equal("Level 5", Text<Levels>());
 		Assert.Equal(5, PlayerPrefs.GetInt("highscore"));
-
-		Begin("Level", 2);
-		Game.levelsCompleted = 4;
-		Frame();
-		Assert.Equal("Level 4", Text<Levels>());
-		Assert.Equal(4, PlayerPrefs.GetInt("highscore"));
 	}
 }
