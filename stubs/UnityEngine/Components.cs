@@ -58,13 +58,6 @@ namespace UnityEngine
 		{
 			integers[name] = value;
 		}
-
-		public int GetInteger(string name)
-		{
-			int value;
-			integers.TryGetValue(name, out value);
-			return value;
-		}
 	}
 
 	public class AudioSource : Component

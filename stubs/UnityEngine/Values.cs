@@ -63,11 +63,6 @@ namespace UnityEngine
 			float f = maxDistanceDelta / distance;
 			return new Vector3(current.x + dx * f, current.y + dy * f, current.z + dz * f);
 		}
-
-		public override string ToString()
-		{
-			return "(" + x.ToString("0.0") + ", " + y.ToString("0.0") + ", " + z.ToString("0.0") + ")";
-		}
 	}
 
 	public struct Quaternion
