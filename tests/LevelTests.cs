@@ -17,8 +17,7 @@ public class LevelTests {
 		// One tile wide: every tile that is not a wall lies on the route, and no two touch but neighbours on it.
 		Assert.Equal(route.Count, Tiles("start", "path", "check", "goal").Length);
 		foreach (Tile tile in route)
-			Assert.True(new[] { KeyCode.UpArrow, KeyCode.DownArrow, KeyCode.LeftArrow, KeyCode.RightArrow }
-				.Count(k => Next(tile, k) != null && Next(tile, k).name != "wall") <= 2);
+			Assert.True(ArrowKeys.Count(k => Next(tile, k) != null && Next(tile, k).name != "wall") <= 2);
 		// Every second step is a checkpoint at level 1.
 		for (int i = 1; i < route.Count - 1; i++)
 			Assert.Equal(i % 2 == 0 ? "check" : "path", route[i].name);
@@ -90,11 +89,10 @@ public class LevelTests {
 	{
 		Level();
 		List<KeyCode> keys;
-		Route(out keys);
+		List<Tile> route = Route(out keys);
 		Walk(keys[0]);
 		Walk(keys[1]);
-		Walk(KeyCode.LeftArrow == keys[1] ? KeyCode.RightArrow : keys[1] == KeyCode.RightArrow ? KeyCode.LeftArrow
-			: keys[1] == KeyCode.UpArrow ? KeyCode.DownArrow : KeyCode.UpArrow);
+		Walk(ArrowKeys.First(k => Next(route[2], k) == route[1]));
 		Assert.Equal(2, Find<LifeManager>().GetLife());
 	}
 

@@ -110,6 +110,8 @@ static class Play {
 		{ KeyCode.LeftArrow, new[] { -1, 0 } }, { KeyCode.RightArrow, new[] { 1, 0 } }
 	};
 
+	public static readonly KeyCode[] ArrowKeys = steps.Keys.ToArray();
+
 	public static Tile At(int x, int y)
 	{
 		Tile[,] level = Game.level;
