@@ -129,7 +129,7 @@ public class Tile : MonoBehaviour {
 	{
 		// The sign picks the direction: negative fades out, positive fades in. For example, a time
 		// of 0.5 gives a speed of 2, so a full fade takes 0.5 seconds.
-		bool fadingOut = fadingOutTime < 0 ? true : false;
+		bool fadingOut = fadingOutTime < 0;
 	    float fadingOutSpeed = (1 / fadingOutTime);
 	    	
 	    Renderer[] rendererObjects = GetComponentsInChildren<Renderer>();
