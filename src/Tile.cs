@@ -37,12 +37,12 @@ public class Tile : MonoBehaviour {
 	/// The type name also becomes the GameObject name, which SetMaterial checks for "start". An
 	/// unmatched type only gets its scale and position.
 	/// </summary>
-	public void StartObject(string typeOfTile, int i, int j, float scaleRatio, float fadingGameTime)
+	public void StartObject(string typeOfTile, int x, int y, float scaleRatio, float fadingGameTime)
 	{
 		fadeTime = fadingGameTime;
 		transform.localScale = new Vector3 (scaleRatio, scaleRatio, scaleRatio);
-		posX = i;
-		posY = j;
+		posX = x;
+		posY = y;
 		name = typeOfTile;
 		isTouched = false;
 		isCheckTile = false;
