@@ -44,7 +44,7 @@ public class GameTime : MonoBehaviour {
 		isTimeOver = false;
 
 		originalScale = new Vector3 (this.transform.localScale.x * scaleRatio *0.5f,this.transform.localScale.y * scaleRatio * 0.5f,this.transform.localScale.z * scaleRatio * 0.5f);
-		transform.localScale  = new Vector3 (originalScale.x , originalScale.y ,originalScale.z);
+		transform.localScale  = originalScale;
 	}
 
 	public bool IsTimeOver(){

@@ -10,9 +10,7 @@ public class Levels : MonoBehaviour {
 		defaultColor = GetComponent<TextMesh>().color;
 		// Scale is multiplied by scaleRatio and then halved; for example, 2 with a ratio of 0.4
 		// becomes 0.4.
-		Vector3 temp = new Vector3 (transform.localScale.x * scaleRatio * 0.5f, transform.localScale.y * scaleRatio * 0.5f, transform.localScale.z * scaleRatio * 0.5f);
-		
-		transform.localScale = new Vector3 (temp.x, temp.y, temp.z);
+		transform.localScale = new Vector3 (transform.localScale.x * scaleRatio * 0.5f, transform.localScale.y * scaleRatio * 0.5f, transform.localScale.z * scaleRatio * 0.5f);
 		
 		GetComponent<TextMesh>().text = "Level " + level;
 	}
