@@ -194,7 +194,7 @@ public class Arrows : MonoBehaviour
        FadeIn(fadeTime);
 	   // FadeOut stops all coroutines, so a fade-in still running when it fires is cut short and
 	   // fades out from its current alpha.
-	   Invoke("FadeOut", 0.5f);
+	   Invoke("FadeOut", fadeDelay);
     }
 
     public void FadeOut()
