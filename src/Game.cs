@@ -73,7 +73,7 @@ public class Game : MonoBehaviour{
 		public PathGenerator(int width, int height){
 			// The path starts in column 0 on the row where the previous level's goal was, so
 			// consecutive levels join up; its incoming direction is R.
-			start = new Point((0) , Game.goalLastLevelPositionY , PathGenerator.R);
+			start = new Point(0, Game.goalLastLevelPositionY, R);
 			w = width;
 			h = height;
 			// Read once at construction, so SetGame must run before the generator is created for
