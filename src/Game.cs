@@ -290,7 +290,7 @@ public class Game : MonoBehaviour{
 	private static float fadingTime = 4;
 
 	//Achievements
-	private static Dictionary<string,int> an;
+	private static Dictionary<string,int> achievements;
 	
 	/// <summary>
 	/// Difficulty bands of three levels: each band gives less bonus time (down to -3 from level
