@@ -134,14 +134,14 @@ public class GUIGame : MonoBehaviour {
 		//we create a ray
 		Ray ray = Camera.main.ScreenPointToRay(pos);
 
-		//Struct Collider
-		RaycastHit collider;
+		//What the ray hits
+		RaycastHit hit;
 		
 		//Shoot a ray
-		if(Physics.Raycast(ray, out collider) == true)
+		if(Physics.Raycast(ray, out hit) == true)
 		{
 			//if pause button
-			if(collider.collider.gameObject.tag == "PauseButton")
+			if(hit.collider.gameObject.tag == "PauseButton")
 			{
 				//Toggle pause
 				if(isPauseOn == true)
@@ -156,24 +156,24 @@ public class GUIGame : MonoBehaviour {
 				}
 			}
 			//If Sound ON or OFF 
-			else if(collider.collider.gameObject == Music)//If it is activated...
+			else if(hit.collider.gameObject == Music)//If it is activated...
 			{
 				if(isMute == false)
 				{
 					Debug.Log("No Music is clicked");
-					collider.collider.gameObject.renderer.material.mainTexture = this.noSoundTexture;
+					hit.collider.gameObject.renderer.material.mainTexture = this.noSoundTexture;
 					this.audio.volume = 0;
 					isMute = true;
 				}
 				else
 				{
 					Debug.Log("Music is clicked");
-					collider.collider.gameObject.renderer.material.mainTexture = this.soundTexture;
+					hit.collider.gameObject.renderer.material.mainTexture = this.soundTexture;
 					this.audio.volume = 100;
 					isMute = false;
 				}
 			}
-			else if(collider.collider.gameObject == Quit)//If it is activated...
+			else if(hit.collider.gameObject == Quit)//If it is activated...
 			{
 				
 				this.isPauseOn = false;
