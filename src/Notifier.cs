@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Notifier : MonoBehaviour {
 	
-	private float temp;
+	private float scale;
 	private int count;
 	private float xScale;
 	private float yScale;
@@ -21,7 +21,7 @@ public class Notifier : MonoBehaviour {
 	public void WriteOnScreen(string message)
 	{
 		
-		// This scale lasts one frame, because Update then sets it from temp.
+		// This scale lasts one frame, because Update then sets it from scale.
 		transform.localScale = new Vector3 (0.05f, 0.05f, 0.05f);
 		GetComponent<TextMesh> ().text = message;
 		renderer.enabled = true;
@@ -31,7 +31,7 @@ public class Notifier : MonoBehaviour {
 	void ResetScore()
 	{
 		count = 0;
-		temp = 0;
+		scale = 0;
 	}
 
 	// Update is called once per frame
@@ -54,8 +54,8 @@ public class Notifier : MonoBehaviour {
 	void ScalingScore()
 	{
 		count++;
-		temp += 0.001f;
-		transform.localScale = new Vector3 (temp, temp, temp);
+		scale += 0.001f;
+		transform.localScale = new Vector3 (scale, scale, scale);
 		
 	}
 }
