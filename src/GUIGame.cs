@@ -120,8 +120,8 @@ public class GUIGame : MonoBehaviour {
 			//Saving the points
 			levels = Game.levelsCompleted;
 			
-			//Destroy Audio
-			Destroy(audio);
+			//Stop Audio
+			audio.Stop();
 		}
 	}
 	

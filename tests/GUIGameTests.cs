@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -47,12 +48,22 @@ public class GUIGameTests {
 	}
 
 	[Fact]
-	public void TheMusicIsDestroyedOnceTheLevelEnds()
+	public void TheMusicStopsOnceTheGoalIsFoundAndItsButtonStillWorks()
 	{
 		Level();
 		GUIGame gui = Find<GUIGame>();
-		Engine.Press(KeyCode.Space);
-		Seconds(0.1f);
-		Assert.Null(gui.audio);
+		GameObject musicButton = Named("Music");
+		List<KeyCode> keys;
+		Route(out keys);
+		Click(Named("Pause"));
+		foreach (KeyCode key in keys.Take(keys.Count - 1))
+			Walk(key);
+		Engine.Press(keys.Last());
+		Frame();
+		Frame();
+		Assert.False(gui.audio.isPlaying);
+		Click(musicButton);
+		Assert.Equal(0, gui.audio.volume);
+		Assert.Same(gui.noSoundTexture, musicButton.renderer.material.mainTexture);
 	}
 }
