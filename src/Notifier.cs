@@ -21,6 +21,7 @@ public class Notifier : MonoBehaviour {
 	public void WriteOnScreen(string message)
 	{
 		
+		ResetScore();
 		// This scale lasts one frame, because Update then sets it from scale.
 		transform.localScale = new Vector3 (0.05f, 0.05f, 0.05f);
 		GetComponent<TextMesh> ().text = message;

@@ -42,12 +42,15 @@ public class ComponentTests {
 		TextMesh text = gameObject.AddComponent<TextMesh>();
 		Renderer renderer = gameObject.AddComponent<Renderer>();
 		Notifier notifier = gameObject.AddComponent<Notifier>();
-		Frame();
+		for (int i = 0; i < 500; i++)
+			Frame();
 		Assert.False(renderer.enabled);
 
 		notifier.WriteOnScreen("Checkpoint");
 		Assert.Equal("Checkpoint", text.text);
-		// Its frames count from its first one: 1001 in all.
+		// Its frames count from the message: it grows from nothing to about 1 in 1001 of them.
+		Frame();
+		Assert.Equal(0.001f, gameObject.transform.localScale.x, 4);
 		for (int i = 0; i < 1000; i++)
 			Frame();
 		Assert.True(renderer.enabled);
