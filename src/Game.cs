@@ -625,9 +625,12 @@ public class Game : MonoBehaviour{
 	/// <summary>
 	/// The move succeeds only if the target is orthogonally adjacent and walkable; on success it
 	/// updates the position, checks for the goal and records a reached checkpoint, so callers must
-	/// not move lastPosition themselves.
+	/// not move lastPosition themselves. A target off the grid, such as left of the start, fails.
 	/// </summary>
 	public bool isPossiblePosition(int x, int y){
+		if(x < 0 || y < 0 || x >= widthOfRandomMap || y >= heightOfRandomMap){
+			return false;
+		}
 		if((x+1) == lastPositionX && y == lastPositionY && level[x,y].isWalkable == true){
 			level[lastPositionX,lastPositionY].SetMaterial("walked");
 			lastPositionX = x;

@@ -85,15 +85,18 @@ public class LevelTests {
 	}
 
 	[Fact]
-	public void SteppingBackOntoAWalkedTileIsAWrongStep()
+	public void SteppingOffTheGridOrBackOntoAWalkedTileIsAWrongStep()
 	{
-		Level();
+		Game game = Level();
 		List<KeyCode> keys;
 		List<Tile> route = Route(out keys);
+		Walk(KeyCode.LeftArrow);
+		Assert.Equal(2, Find<LifeManager>().GetLife());
+		Assert.Equal(0, game.lastPositionX);
 		Walk(keys[0]);
 		Walk(keys[1]);
 		Walk(ArrowKeys.First(k => Next(route[2], k) == route[1]));
-		Assert.Equal(2, Find<LifeManager>().GetLife());
+		Assert.Equal(1, Find<LifeManager>().GetLife());
 	}
 
 	[Fact]
