@@ -56,6 +56,7 @@ public class GameTime : MonoBehaviour {
 	}
 	private void SetLevelCompleteOver(){
 		isLevelComplete = false;
+		timeTmp = 0.0f;
 	}
 
 	void Update () {
