@@ -531,8 +531,8 @@ public class Game : MonoBehaviour{
 		if (Input.touches.Length > 0) {
 			Touch touch = Input.GetTouch (0);
 
-			// Touches in the bottom eighth of the screen are ignored; Unity screen coordinates
-			// start at the bottom, so topPart covers the lowest strip.
+			// Touches in the top eighth of the screen, where the HUD and pause button are, are
+			// ignored; Unity screen coordinates start at the bottom, so topPart starts at 7/8.
 			if(!topPart.Contains(touch.position)){
 				if (touch.phase == TouchPhase.Began) {
 					firstPressPos = new Vector2(touch.position.x,touch.position.y);
